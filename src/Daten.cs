@@ -1,0 +1,13 @@
+namespace Valsanex
+{
+    /// <summary>
+    /// Has no members yet.
+    /// </summary>
+    class Daten
+    {
+        public Daten()
+        {
+            
+        }
+    }
+}
