@@ -18,11 +18,10 @@ namespace Valsanex
         string Path;
         /// <summary>
         /// InhaltSaved is the text as last loaded or saved, and InhaltNow tracks the live text. The
-        /// two differ only when there are unsaved edits. InhaltNow starts as null, so the two also
-        /// differ before any typing happens.
+        /// two differ only when there are unsaved edits.
         /// </summary>
         string InhaltSaved = "";
-        string InhaltNow;
+        string InhaltNow = "";
 
         public Editor()
         {
@@ -45,11 +44,8 @@ namespace Valsanex
                 {
                     if (MessageBox.Show("Möchten Sie die Änderungen verwerfen?", "ACHTUNG", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) != MessageBoxResult.Yes)
                     {
-                        // WriteLine appends a line break that the saved text does not contain. As
-                        // a result, a file reopened and saved again grows by one line break each
-                        // time.
                         StreamWriter sw = new StreamWriter(lblPath.Content.ToString(), false);
-                        sw.WriteLine(tbInhalt.Text);
+                        sw.Write(tbInhalt.Text);
                         sw.Close();
                         InhaltNow = tbInhalt.Text;
                         InhaltSaved = tbInhalt.Text;
@@ -132,7 +128,7 @@ namespace Valsanex
                     if (MessageBox.Show("Möchten Sie die Änderungen verwerfen?", "ACHTUNG", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) != MessageBoxResult.Yes)
                     {
                         StreamWriter sw = new StreamWriter(lblPath.Content.ToString(), false);
-                        sw.WriteLine(tbInhalt.Text);
+                        sw.Write(tbInhalt.Text);
                         sw.Close();
                     }
                 }
@@ -202,7 +198,7 @@ namespace Valsanex
                 else if (btnSave.Content.ToString() == "Änderungen speichern")
                 {
                     StreamWriter sw = new StreamWriter(lblPath.Content.ToString(), false);
-                    sw.WriteLine(tbInhalt.Text);
+                    sw.Write(tbInhalt.Text);
                     sw.Close();
                     InhaltNow = tbInhalt.Text;
                     InhaltSaved = tbInhalt.Text;
@@ -244,7 +240,7 @@ namespace Valsanex
                         else
                         {
                             StreamWriter sw = new StreamWriter(lblPath.Content.ToString(), false);
-                            sw.WriteLine(tbInhalt.Text);
+                            sw.Write(tbInhalt.Text);
                             sw.Close();
                             Path = "";
                             tbInhalt.Text = "";
@@ -276,18 +272,16 @@ namespace Valsanex
                                     sw.Write(tbInhalt.Text);
                                     sw.Close();
                                     fileStream.Close();
+                                    Path = "";
+                                    tbInhalt.Text = "";
+                                    btnSave.Content = "Speichern";
+                                    lblPath.Content = "";
                                 }
                                 else
                                 {
                                     MessageBox.Show("Verwenden Sie einen anderen Namen");
                                 }
                             }
-                            // The editor is cleared even when the save dialog is cancelled, so the
-                            // typed text is lost in that case.
-                            Path = "";
-                            tbInhalt.Text = "";
-                            btnSave.Content = "Speichern";
-                            lblPath.Content = "";
                         }
                     }
                 }

@@ -27,9 +27,7 @@ namespace Valsanex
         private void timer_Tick(object sender, EventArgs e)
         {
             i++;
-            // The integer division 100 / 6 gives 16, so the steps are 16, 32, … 96, and the bar
-            // stops at 96, not 100.
-            prozent = 100 / 6 * i;
+            prozent = 100 * i / 6;
             lblStatus.Content = prozent.ToString() + "% geladen";
             pbStatus.Value = prozent;
             if (i == 6)
