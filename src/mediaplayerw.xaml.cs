@@ -74,6 +74,11 @@ namespace Valsanex
             }
         }
 
+        private void player_MediaEnded(object sender, RoutedEventArgs e)
+        {
+            btnStop.Content = "Wiederholen";
+        }
+
         private void time_DragCompleted(object sender, System.Windows.Controls.Primitives.DragCompletedEventArgs e)
         {
             userIsUsingSlider = false;

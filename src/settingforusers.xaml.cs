@@ -99,6 +99,9 @@ namespace Valsanex
                             if (s4){
                                 if (s5){
                                     MessageBox.Show("Ihre Informationen für Benutzer 1 wurden aktuallisiert.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    if (Properties.Settings.Default.Admin == Properties.Settings.Default.AktuellerUser)
+                                        Properties.Settings.Default.Admin = tbName.Text;
+                                    Properties.Settings.Default.AktuellerUser = tbName.Text;
                                     Properties.Settings.Default.Save();
                                 }
                             }
@@ -161,6 +164,9 @@ namespace Valsanex
                             if (s4){
                                 if (s5){
                                     MessageBox.Show("Ihre Informationen für Benutzer 2 wurden aktuallisiert.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    if (Properties.Settings.Default.Admin == Properties.Settings.Default.AktuellerUser)
+                                        Properties.Settings.Default.Admin = tbName.Text;
+                                    Properties.Settings.Default.AktuellerUser = tbName.Text;
                                     Properties.Settings.Default.Save();
                                 }
                             }
@@ -223,6 +229,9 @@ namespace Valsanex
                             if (s4){
                                 if (s5){
                                     MessageBox.Show("Ihre Informationen für Benutzer 3 wurden aktuallisiert.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    if (Properties.Settings.Default.Admin == Properties.Settings.Default.AktuellerUser)
+                                        Properties.Settings.Default.Admin = tbName.Text;
+                                    Properties.Settings.Default.AktuellerUser = tbName.Text;
                                     Properties.Settings.Default.Save();
                                 }
                             }
@@ -285,6 +294,9 @@ namespace Valsanex
                             if (s4){
                                 if (s5){
                                     MessageBox.Show("Ihre Informationen für Benutzer 4 wurden aktuallisiert.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    if (Properties.Settings.Default.Admin == Properties.Settings.Default.AktuellerUser)
+                                        Properties.Settings.Default.Admin = tbName.Text;
+                                    Properties.Settings.Default.AktuellerUser = tbName.Text;
                                     Properties.Settings.Default.Save();
                                 }
                             }
@@ -347,6 +359,9 @@ namespace Valsanex
                             if (s4){
                                 if (s5){
                                     MessageBox.Show("Ihre Informationen für Benutzer 5 wurden aktuallisiert.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Information);
+                                    if (Properties.Settings.Default.Admin == Properties.Settings.Default.AktuellerUser)
+                                        Properties.Settings.Default.Admin = tbName.Text;
+                                    Properties.Settings.Default.AktuellerUser = tbName.Text;
                                     Properties.Settings.Default.Save();
                                 }
                             }
