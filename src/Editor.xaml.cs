@@ -31,7 +31,7 @@ namespace Valsanex
         /// <summary>
         /// Before opening a file, unsaved text is offered for saving. Answering "No" to the discard
         /// question is what saves it. An empty box skips that prompt entirely. The open dialog is
-        /// always shown afterwards.
+        /// shown afterwards, unless the text was to be kept and its save dialog was cancelled.
         /// </summary>
         private void btnOpen_Click(object sender, RoutedEventArgs e)
         {
@@ -76,7 +76,12 @@ namespace Valsanex
                             else
                             {
                                 MessageBox.Show("Verwenden Sie einen anderen Namen");
+                                return;
                             }
+                        }
+                        else
+                        {
+                            return;
                         }
                     }
                 }
@@ -115,9 +120,9 @@ namespace Valsanex
         }
 
         /// <summary>
-        /// Asks about unsaved text when the window closes. Every path still lets the window close,
-        /// because e.Cancel is never set. This handler is not inside a try block, so a failed write
-        /// here is not caught.
+        /// Asks about unsaved text when the window closes. The window stays open only when the text
+        /// was to be kept and its save dialog was cancelled. This handler is not inside a try block,
+        /// so a failed write here is not caught.
         /// </summary>
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -154,7 +159,12 @@ namespace Valsanex
                             else
                             {
                                 MessageBox.Show("Verwenden Sie einen anderen Namen");
+                                e.Cancel = true;
                             }
+                        }
+                        else
+                        {
+                            e.Cancel = true;
                         }
                     }
                 }
@@ -223,6 +233,7 @@ namespace Valsanex
                 {
                     Path = "";
                     tbInhalt.Text = "";
+                    InhaltSaved = "";
                     btnSave.Content = "Speichern";
                     lblPath.Content = "";
                 }
@@ -234,6 +245,7 @@ namespace Valsanex
                         {
                             Path = "";
                             tbInhalt.Text = "";
+                            InhaltSaved = "";
                             btnSave.Content = "Speichern";
                             lblPath.Content = "";
                         }
@@ -244,6 +256,7 @@ namespace Valsanex
                             sw.Close();
                             Path = "";
                             tbInhalt.Text = "";
+                            InhaltSaved = "";
                             btnSave.Content = "Speichern";
                             lblPath.Content = "";
                         }
@@ -254,6 +267,7 @@ namespace Valsanex
                         {
                             Path = "";
                             tbInhalt.Text = "";
+                            InhaltSaved = "";
                             btnSave.Content = "Speichern";
                             lblPath.Content = "";
                         }
@@ -274,6 +288,7 @@ namespace Valsanex
                                     fileStream.Close();
                                     Path = "";
                                     tbInhalt.Text = "";
+                                    InhaltSaved = "";
                                     btnSave.Content = "Speichern";
                                     lblPath.Content = "";
                                 }
@@ -290,6 +305,7 @@ namespace Valsanex
             {
                 Path = "";
                 tbInhalt.Text = "";
+                InhaltSaved = "";
                 btnSave.Content = "Speichern";
                 lblPath.Content = "";
             }

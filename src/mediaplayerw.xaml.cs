@@ -9,12 +9,13 @@ namespace Valsanex
     public partial class MediaPlayerW : Window
     {
         bool userIsUsingSlider = false;
+        DispatcherTimer Ticker;
         public MediaPlayerW()
         {
             InitializeComponent();
             player.LoadedBehavior = MediaState.Manual;
 
-            DispatcherTimer Ticker = new DispatcherTimer();
+            Ticker = new DispatcherTimer();
             Ticker.Interval = TimeSpan.FromSeconds(1);
             Ticker.Tick += timer_Tick;
             Ticker.Start();
@@ -41,6 +42,8 @@ namespace Valsanex
             {
                 player.Source = new Uri(choofdlog.FileName);
                 player.Play();
+                btnPlay.Content = "Pause";
+                btnStop.Content = "Stop";
             }
         }
 
@@ -88,6 +91,11 @@ namespace Valsanex
         private void time_DragStarted(object sender, System.Windows.Controls.Primitives.DragStartedEventArgs e)
         {
             userIsUsingSlider = true;
+        }
+
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            Ticker.Stop();
         }
     }
 }
