@@ -22,8 +22,7 @@ namespace Valsanex
 
             // The combo box is filled on the first tick, about 100 ms after construction and not
             // in the constructor. By then the caller has set lblAktuellerUser, so the departing
-            // user can be filtered out. The timer keeps running afterwards, but FirstTick makes
-            // every later tick do nothing.
+            // user can be filtered out. That tick also stops the timer.
             DispatcherTimer timer = new DispatcherTimer();
             timer.Tick += new EventHandler(timer_Tick);
             timer.Interval = TimeSpan.FromMilliseconds(100);
@@ -75,9 +74,15 @@ namespace Valsanex
         /// <summary>
         /// Finds the slot whose name equals the departing user, checking Name to Name5 in that
         /// order. Only the first match is cleared. If no slot matches, nothing is changed or saved.
+        /// While other users are left, one of them must be picked first.
         /// </summary>
         private void btnBestaetigen_Click(object sender, RoutedEventArgs e)
         {
+            if (last == false && cbNamen.SelectedItem == null)
+            {
+                MessageBox.Show("Bitte wählen Sie den Benutzer aus, der das Admin Recht erhalten soll.", "ACHTUNG", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                return;
+            }
             // This is an exact, case-sensitive string compare. If two slots hold the same name,
             // the lower-numbered slot is the one cleared.
             if (lblAktuellerUser.Content.ToString() == Properties.Settings.Default.Name)
@@ -102,8 +107,6 @@ namespace Valsanex
                 }
                 else
                 {
-                    // SelectedItem is null when nothing is chosen, which makes ToString throw. By
-                    // this point the slot fields are already cleared in memory but not yet saved.
                     Properties.Settings.Default.Admin = cbNamen.SelectedItem.ToString();
                 }
 
@@ -343,11 +346,12 @@ namespace Valsanex
         }
 
         /// <summary>
-        /// Runs only once, guarded by FirstTick. It adds every non-empty name except the departing
-        /// user, in slot order. Duplicate names are added once per slot.
+        /// Runs only once, guarded by FirstTick, and stops the timer. It adds every non-empty name
+        /// except the departing user, in slot order. Duplicate names are added once per slot.
         /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
+            ((DispatcherTimer)sender).Stop();
             if (FirstTick == false)
             {
                 if (Properties.Settings.Default.Name != "" && Properties.Settings.Default.Name != lblAktuellerUser.Content.ToString())

@@ -77,7 +77,7 @@ namespace Valsanex
                     if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name)
                     {
                         Properties.Settings.Default.GMAdresse = Properties.Settings.Default.EMailAdresse;
-                        Properties.Settings.Default.GMpw = pbPasswort.Password.ToString();
+                        Properties.Settings.Default.GMpw = Daten.Verschluesseln(pbPasswort.Password);
                         Properties.Settings.Default.GMimap = tbImapAdresse.Text.ToString();
                         Properties.Settings.Default.GMHost = tbHostadresse.Text.ToString();
 
@@ -86,7 +86,7 @@ namespace Valsanex
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name2)
                     {
                         Properties.Settings.Default.GMAdresse2 = Properties.Settings.Default.EMailAdresse2;
-                        Properties.Settings.Default.GMpw2 = pbPasswort.Password.ToString();
+                        Properties.Settings.Default.GMpw2 = Daten.Verschluesseln(pbPasswort.Password);
                         Properties.Settings.Default.GMimap2 = tbImapAdresse.Text.ToString();
                         Properties.Settings.Default.GMHost2 = tbHostadresse.Text.ToString();
 
@@ -95,7 +95,7 @@ namespace Valsanex
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name3)
                     {
                         Properties.Settings.Default.GMAdresse3 = Properties.Settings.Default.EMailAdresse3;
-                        Properties.Settings.Default.GMpw3 = pbPasswort.Password.ToString();
+                        Properties.Settings.Default.GMpw3 = Daten.Verschluesseln(pbPasswort.Password);
                         Properties.Settings.Default.GMimap3 = tbImapAdresse.Text.ToString();
                         Properties.Settings.Default.GMHost3 = tbHostadresse.Text.ToString();
 
@@ -104,7 +104,7 @@ namespace Valsanex
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name4)
                     {
                         Properties.Settings.Default.GMAdresse4 = Properties.Settings.Default.EMailAdresse4;
-                        Properties.Settings.Default.GMpw4 = pbPasswort.Password.ToString();
+                        Properties.Settings.Default.GMpw4 = Daten.Verschluesseln(pbPasswort.Password);
                         Properties.Settings.Default.GMimap4 = tbImapAdresse.Text.ToString();
                         Properties.Settings.Default.GMHost4 = tbHostadresse.Text.ToString();
 
@@ -113,7 +113,7 @@ namespace Valsanex
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name5)
                     {
                         Properties.Settings.Default.GMAdresse5 = Properties.Settings.Default.EMailAdresse5;
-                        Properties.Settings.Default.GMpw5 = pbPasswort.Password.ToString();
+                        Properties.Settings.Default.GMpw5 = Daten.Verschluesseln(pbPasswort.Password);
                         Properties.Settings.Default.GMimap5 = tbImapAdresse.Text.ToString();
                         Properties.Settings.Default.GMHost5 = tbHostadresse.Text.ToString();
 

@@ -13,13 +13,14 @@ namespace Valsanex
     /// </summary>
     public partial class Hauptmenü : Window
     {
+        System.Windows.Threading.DispatcherTimer dispatcherTimer;
         /// <summary>
         /// Constructor für Hauptmenü.
         /// </summary>
         public Hauptmenü()
         {
             InitializeComponent();
-            System.Windows.Threading.DispatcherTimer dispatcherTimer = new System.Windows.Threading.DispatcherTimer(); //DispatcherTimer für das Set des aktuellen Datums.
+            dispatcherTimer = new System.Windows.Threading.DispatcherTimer(); //DispatcherTimer für das Set des aktuellen Datums.
             dispatcherTimer.Tick += new EventHandler(timer_Tick);
             // Ticks ten times a second, so a change to the system clock shows up within a tenth of
             // a second instead of at the next full minute.
@@ -46,7 +47,7 @@ namespace Valsanex
 
         private void Window_Closed(object sender, EventArgs e)
         {
-            
+            dispatcherTimer.Stop();
         }
 
         private void btnValsanexMails_Click(object sender, RoutedEventArgs e)

@@ -453,23 +453,23 @@ namespace Valsanex
             {
                 if (Valsanex.Properties.Settings.Default.AktuellerUser == Valsanex.Properties.Settings.Default.Name)
                 {
-                    txt = Valsanex.Properties.Settings.Default.GMpw;
+                    txt = Daten.Entschluesseln(Valsanex.Properties.Settings.Default.GMpw);
                 }
                 else if (Valsanex.Properties.Settings.Default.AktuellerUser == Valsanex.Properties.Settings.Default.Name2)
                 {
-                    txt = Valsanex.Properties.Settings.Default.GMpw2;
+                    txt = Daten.Entschluesseln(Valsanex.Properties.Settings.Default.GMpw2);
                 }
                 else if (Valsanex.Properties.Settings.Default.AktuellerUser == Valsanex.Properties.Settings.Default.Name3)
                 {
-                    txt = Valsanex.Properties.Settings.Default.GMpw3;
+                    txt = Daten.Entschluesseln(Valsanex.Properties.Settings.Default.GMpw3);
                 }
                 else if (Valsanex.Properties.Settings.Default.AktuellerUser == Valsanex.Properties.Settings.Default.Name4)
                 {
-                    txt = Valsanex.Properties.Settings.Default.GMpw4;
+                    txt = Daten.Entschluesseln(Valsanex.Properties.Settings.Default.GMpw4);
                 }
                 else if (Valsanex.Properties.Settings.Default.AktuellerUser == Valsanex.Properties.Settings.Default.Name5)
                 {
-                    txt = Valsanex.Properties.Settings.Default.GMpw5;
+                    txt = Daten.Entschluesseln(Valsanex.Properties.Settings.Default.GMpw5);
                 }
             }
             #endregion Password

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -55,7 +56,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Pin = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin = int.Parse(tbPin.Text, NumberStyles.None);
                         pinb = true;
                     }
                     catch (Exception)
@@ -71,7 +72,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Passwort = pw1;
+                        Properties.Settings.Default.Passwort = Daten.Verschluesseln(pw1);
                         pwb = true;
                     }
                     catch (Exception)
@@ -154,7 +155,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Pin2 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin2 = int.Parse(tbPin.Text, NumberStyles.None);
                         pinb = true;
                     }
                     catch (Exception)
@@ -170,7 +171,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Passwort2 = pw1;
+                        Properties.Settings.Default.Passwort2 = Daten.Verschluesseln(pw1);
                         pwb = true;
                     }
                     catch (Exception)
@@ -253,7 +254,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Pin3 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin3 = int.Parse(tbPin.Text, NumberStyles.None);
                         pinb = true;
                     }
                     catch (Exception)
@@ -269,7 +270,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Passwort3 = pw1;
+                        Properties.Settings.Default.Passwort3 = Daten.Verschluesseln(pw1);
                         pwb = true;
                     }
                     catch (Exception)
@@ -351,7 +352,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Pin4 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin4 = int.Parse(tbPin.Text, NumberStyles.None);
                         pinb = true;
                     }
                     catch (Exception)
@@ -367,7 +368,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Passwort4 = pw1;
+                        Properties.Settings.Default.Passwort4 = Daten.Verschluesseln(pw1);
                         pwb = true;
                     }
                     catch (Exception)
@@ -449,7 +450,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Pin5 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin5 = int.Parse(tbPin.Text, NumberStyles.None);
                         pinb = true;
                     }
                     catch (Exception)
@@ -465,7 +466,7 @@ namespace Valsanex
                 {
                     try
                     {
-                        Properties.Settings.Default.Passwort5 = pw1;
+                        Properties.Settings.Default.Passwort5 = Daten.Verschluesseln(pw1);
                         pwb = true;
                     }
                     catch (Exception)

@@ -69,7 +69,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMHost = tbHost.Text;
                             // tbPop's text is stored under the GMimap key of the slot.
                             Properties.Settings.Default.GMimap = tbPop.Text;
-                            Properties.Settings.Default.GMpw = pw;
+                            Properties.Settings.Default.GMpw = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig = tbSignierung.Text;
                             // Save() persists the user settings to disk. Without it the values
                             // would only live in memory for this run.
@@ -81,7 +81,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse2 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost2 = tbHost.Text;
                             Properties.Settings.Default.GMimap2 = tbPop.Text;
-                            Properties.Settings.Default.GMpw2 = pw;
+                            Properties.Settings.Default.GMpw2 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig2 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -91,7 +91,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse3 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost3 = tbHost.Text;
                             Properties.Settings.Default.GMimap3 = tbPop.Text;
-                            Properties.Settings.Default.GMpw3 = pw;
+                            Properties.Settings.Default.GMpw3 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig3 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -101,7 +101,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse4 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost4 = tbHost.Text;
                             Properties.Settings.Default.GMimap4 = tbPop.Text;
-                            Properties.Settings.Default.GMpw4 = pw;
+                            Properties.Settings.Default.GMpw4 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig4 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -111,7 +111,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse5 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost5 = tbHost.Text;
                             Properties.Settings.Default.GMimap5 = tbPop.Text;
-                            Properties.Settings.Default.GMpw5 = pw;
+                            Properties.Settings.Default.GMpw5 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig5 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -167,7 +167,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse = tbAdresse.Text;
                             Properties.Settings.Default.GMHost = tbHost.Text;
                             Properties.Settings.Default.GMimap = tbPop.Text;
-                            Properties.Settings.Default.GMpw = pw;
+                            Properties.Settings.Default.GMpw = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -177,7 +177,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse2 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost2 = tbHost.Text;
                             Properties.Settings.Default.GMimap2 = tbPop.Text;
-                            Properties.Settings.Default.GMpw2 = pw;
+                            Properties.Settings.Default.GMpw2 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig2 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -187,7 +187,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse3 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost3 = tbHost.Text;
                             Properties.Settings.Default.GMimap3 = tbPop.Text;
-                            Properties.Settings.Default.GMpw3 = pw;
+                            Properties.Settings.Default.GMpw3 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig3 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -197,7 +197,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse4 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost4 = tbHost.Text;
                             Properties.Settings.Default.GMimap4 = tbPop.Text;
-                            Properties.Settings.Default.GMpw4 = pw;
+                            Properties.Settings.Default.GMpw4 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig4 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -207,7 +207,7 @@ namespace Valsanex
                             Properties.Settings.Default.GMAdresse5 = tbAdresse.Text;
                             Properties.Settings.Default.GMHost5 = tbHost.Text;
                             Properties.Settings.Default.GMimap5 = tbPop.Text;
-                            Properties.Settings.Default.GMpw5 = pw;
+                            Properties.Settings.Default.GMpw5 = Daten.Verschluesseln(pw);
                             Properties.Settings.Default.GMSig5 = tbSignierung.Text;
                             Properties.Settings.Default.Save();
                         }
@@ -304,7 +304,7 @@ namespace Valsanex
                 Properties.Settings.Default.GMAdresse = tbAdresse.Text;
                 Properties.Settings.Default.GMHost = tbHost.Text;
                 Properties.Settings.Default.GMimap = tbPop.Text;
-                Properties.Settings.Default.GMpw = pw;
+                Properties.Settings.Default.GMpw = Daten.Verschluesseln(pw);
                 Properties.Settings.Default.GMSig = tbSignierung.Text;
                 Properties.Settings.Default.Save();
             }
@@ -314,7 +314,7 @@ namespace Valsanex
                 Properties.Settings.Default.GMAdresse2 = tbAdresse.Text;
                 Properties.Settings.Default.GMHost2 = tbHost.Text;
                 Properties.Settings.Default.GMimap2 = tbPop.Text;
-                Properties.Settings.Default.GMpw2 = pw;
+                Properties.Settings.Default.GMpw2 = Daten.Verschluesseln(pw);
                 Properties.Settings.Default.GMSig2 = tbSignierung.Text;
                 Properties.Settings.Default.Save();
             }
@@ -324,7 +324,7 @@ namespace Valsanex
                 Properties.Settings.Default.GMAdresse3 = tbAdresse.Text;
                 Properties.Settings.Default.GMHost3 = tbHost.Text;
                 Properties.Settings.Default.GMimap3 = tbPop.Text;
-                Properties.Settings.Default.GMpw3 = pw;
+                Properties.Settings.Default.GMpw3 = Daten.Verschluesseln(pw);
                 Properties.Settings.Default.GMSig3 = tbSignierung.Text;
                 Properties.Settings.Default.Save();
             }
@@ -334,7 +334,7 @@ namespace Valsanex
                 Properties.Settings.Default.GMAdresse4 = tbAdresse.Text;
                 Properties.Settings.Default.GMHost4 = tbHost.Text;
                 Properties.Settings.Default.GMimap4 = tbPop.Text;
-                Properties.Settings.Default.GMpw4 = pw;
+                Properties.Settings.Default.GMpw4 = Daten.Verschluesseln(pw);
                 Properties.Settings.Default.GMSig4 = tbSignierung.Text;
                 Properties.Settings.Default.Save();
             }
@@ -344,7 +344,7 @@ namespace Valsanex
                 Properties.Settings.Default.GMAdresse5 = tbAdresse.Text;
                 Properties.Settings.Default.GMHost5 = tbHost.Text;
                 Properties.Settings.Default.GMimap5 = tbPop.Text;
-                Properties.Settings.Default.GMpw5 = pw;
+                Properties.Settings.Default.GMpw5 = Daten.Verschluesseln(pw);
                 Properties.Settings.Default.GMSig5 = tbSignierung.Text;
                 Properties.Settings.Default.Save();
             }
@@ -382,7 +382,7 @@ namespace Valsanex
                         Properties.Settings.Default.GMAdresse = tbAdresse.Text;
                         Properties.Settings.Default.GMHost = tbHost.Text;
                         Properties.Settings.Default.GMimap = tbPop.Text;
-                        Properties.Settings.Default.GMpw = pw;
+                        Properties.Settings.Default.GMpw = Daten.Verschluesseln(pw);
                         Properties.Settings.Default.GMSig = tbSignierung.Text;
                         Properties.Settings.Default.Save();
                     }
@@ -392,7 +392,7 @@ namespace Valsanex
                         Properties.Settings.Default.GMAdresse2 = tbAdresse.Text;
                         Properties.Settings.Default.GMHost2 = tbHost.Text;
                         Properties.Settings.Default.GMimap2 = tbPop.Text;
-                        Properties.Settings.Default.GMpw2 = pw;
+                        Properties.Settings.Default.GMpw2 = Daten.Verschluesseln(pw);
                         Properties.Settings.Default.GMSig2 = tbSignierung.Text;
                         Properties.Settings.Default.Save();
                     }
@@ -402,7 +402,7 @@ namespace Valsanex
                         Properties.Settings.Default.GMAdresse3 = tbAdresse.Text;
                         Properties.Settings.Default.GMHost3 = tbHost.Text;
                         Properties.Settings.Default.GMimap3 = tbPop.Text;
-                        Properties.Settings.Default.GMpw3 = pw;
+                        Properties.Settings.Default.GMpw3 = Daten.Verschluesseln(pw);
                         Properties.Settings.Default.GMSig3 = tbSignierung.Text;
                         Properties.Settings.Default.Save();
                     }
@@ -412,7 +412,7 @@ namespace Valsanex
                         Properties.Settings.Default.GMAdresse4 = tbAdresse.Text;
                         Properties.Settings.Default.GMHost4 = tbHost.Text;
                         Properties.Settings.Default.GMimap4 = tbPop.Text;
-                        Properties.Settings.Default.GMpw4 = pw;
+                        Properties.Settings.Default.GMpw4 = Daten.Verschluesseln(pw);
                         Properties.Settings.Default.GMSig4 = tbSignierung.Text;
                         Properties.Settings.Default.Save();
                     }
@@ -422,7 +422,7 @@ namespace Valsanex
                         Properties.Settings.Default.GMAdresse5 = tbAdresse.Text;
                         Properties.Settings.Default.GMHost5 = tbHost.Text;
                         Properties.Settings.Default.GMimap5 = tbPop.Text;
-                        Properties.Settings.Default.GMpw5 = pw;
+                        Properties.Settings.Default.GMpw5 = Daten.Verschluesseln(pw);
                         Properties.Settings.Default.GMSig5 = tbSignierung.Text;
                         Properties.Settings.Default.Save();
                     }

@@ -32,6 +32,7 @@ namespace Valsanex
             pbStatus.Value = prozent;
             if (i == 6)
             {
+                ((DispatcherTimer)sender).Stop();
                 // A set flag leads to first-time registration (MainWindow2). Otherwise the login
                 // window (MainWindow) opens.
                 if (Properties.Settings.Default.FirstRegristration == true)

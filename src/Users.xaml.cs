@@ -10,18 +10,35 @@ namespace Valsanex
     {
         /// <summary>
         /// Created together with this window and kept as a field, although no handler here uses it.
+        /// It is never shown and is closed together with this window.
         /// </summary>
         Hauptmenü hm = new Hauptmenü();
+        System.Windows.Threading.DispatcherTimer dispatcherTimer;
         public Users()
         {
             InitializeComponent();
 
             // The timer re-reads the profile names on the UI thread every millisecond or so, which
             // keeps the labels current while other windows edit the stored settings.
-            System.Windows.Threading.DispatcherTimer dispatcherTimer = new System.Windows.Threading.DispatcherTimer();
+            dispatcherTimer = new System.Windows.Threading.DispatcherTimer();
             dispatcherTimer.Tick += new EventHandler(timer_Tick);
             dispatcherTimer.Interval = TimeSpan.FromMilliseconds(1);
             dispatcherTimer.Start();
+        }
+
+        /// <summary>
+        /// Stops the timer and closes hm, unless a loop over all windows has closed it already.
+        /// </summary>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            dispatcherTimer.Stop();
+            foreach (Window window in Application.Current.Windows)
+            {
+                if (window == hm)
+                {
+                    hm.Close();
+                }
+            }
         }
 
         private void btnBackToSettings_Click(object sender, RoutedEventArgs e)
@@ -36,7 +53,7 @@ namespace Valsanex
         /// <summary>
         /// Runs on every timer tick, so labels follow any change to the stored names or admin
         /// without reopening the window. Only one admin label is set, for the first slot whose name
-        /// matches Admin in the order 1 to 5.
+        /// matches Admin in the order 1 to 5; the others are cleared.
         /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
@@ -47,6 +64,11 @@ namespace Valsanex
             lblUser5.Content = Properties.Settings.Default.Name5;
 
             string whoAdmin = Properties.Settings.Default.Admin;
+            lblAdmin1.Content = "";
+            lblAdmin2.Content = "";
+            lblAdmin3.Content = "";
+            lblAdmin4.Content = "";
+            lblAdmin5.Content = "";
             // If two slots hold the same name as Admin, only the lowest-numbered slot is marked,
             // because the else-if chain stops at the first match.
             if(whoAdmin == Properties.Settings.Default.Name)
@@ -98,7 +120,7 @@ namespace Valsanex
                     // empty-name check below and the settings buttons both treat an empty name as
                     // a free slot.
                     Properties.Settings.Default.Name = "";
-                    // Zero marks an unset PIN. The settings screen would show it as "0".
+                    // Zero marks an unset PIN. The settings screen would show it as "0000".
                     Properties.Settings.Default.Pin = 0;
                     Properties.Settings.Default.Passwort = "";
                     Properties.Settings.Default.EMailAdresse = "";
@@ -376,13 +398,12 @@ namespace Valsanex
                     // from that slot's stored values before the window is shown.
                     sU.lblUser.Content = "Benutzer 1";
                     sU.tbName.Text = Properties.Settings.Default.Name;
-                    // The PIN is stored as a number and shown as text. An unset PIN of 0 appears
-                    // as "0".
-                    sU.tbPin.Text = Properties.Settings.Default.Pin.ToString();
+                    // The PIN is stored as a number and shown as four digits, so a leading zero
+                    // comes back. An unset PIN of 0 appears as "0000".
+                    sU.tbPin.Text = Properties.Settings.Default.Pin.ToString("D4");
                     sU.tbEMail.Text = Properties.Settings.Default.EMailAdresse;
-                    // The stored password is put into a plain text box as it is kept in the
-                    // settings.
-                    sU.tbPasswort.Text = Properties.Settings.Default.Passwort;
+                    // The stored password is decrypted and put into a plain text box.
+                    sU.tbPasswort.Text = Daten.Entschluesseln(Properties.Settings.Default.Passwort);
                     sU.Show();
                     this.Close();
                 }
@@ -408,9 +429,9 @@ namespace Valsanex
                     SettingForUsers sU = new SettingForUsers();
                     sU.lblUser.Content = "Benutzer 2";
                     sU.tbName.Text = Properties.Settings.Default.Name2;
-                    sU.tbPin.Text = Properties.Settings.Default.Pin2.ToString();
+                    sU.tbPin.Text = Properties.Settings.Default.Pin2.ToString("D4");
                     sU.tbEMail.Text = Properties.Settings.Default.EMailAdresse2;
-                    sU.tbPasswort.Text = Properties.Settings.Default.Passwort2;
+                    sU.tbPasswort.Text = Daten.Entschluesseln(Properties.Settings.Default.Passwort2);
                     sU.Show();
                     this.Close();
                 }
@@ -436,9 +457,9 @@ namespace Valsanex
                     SettingForUsers sU = new SettingForUsers();
                     sU.lblUser.Content = "Benutzer 3";
                     sU.tbName.Text = Properties.Settings.Default.Name3;
-                    sU.tbPin.Text = Properties.Settings.Default.Pin3.ToString();
+                    sU.tbPin.Text = Properties.Settings.Default.Pin3.ToString("D4");
                     sU.tbEMail.Text = Properties.Settings.Default.EMailAdresse3;
-                    sU.tbPasswort.Text = Properties.Settings.Default.Passwort3;
+                    sU.tbPasswort.Text = Daten.Entschluesseln(Properties.Settings.Default.Passwort3);
                     sU.Show();
                     this.Close();
                 }
@@ -463,9 +484,9 @@ namespace Valsanex
                     SettingForUsers sU = new SettingForUsers();
                     sU.lblUser.Content = "Benutzer 4";
                     sU.tbName.Text = Properties.Settings.Default.Name4;
-                    sU.tbPin.Text = Properties.Settings.Default.Pin4.ToString();
+                    sU.tbPin.Text = Properties.Settings.Default.Pin4.ToString("D4");
                     sU.tbEMail.Text = Properties.Settings.Default.EMailAdresse4;
-                    sU.tbPasswort.Text = Properties.Settings.Default.Passwort4;
+                    sU.tbPasswort.Text = Daten.Entschluesseln(Properties.Settings.Default.Passwort4);
                     sU.Show();
                     this.Close();
                 }
@@ -490,9 +511,9 @@ namespace Valsanex
                     SettingForUsers sU = new SettingForUsers();
                     sU.lblUser.Content = "Benutzer 5";
                     sU.tbName.Text = Properties.Settings.Default.Name5;
-                    sU.tbPin.Text = Properties.Settings.Default.Pin5.ToString();
+                    sU.tbPin.Text = Properties.Settings.Default.Pin5.ToString("D4");
                     sU.tbEMail.Text = Properties.Settings.Default.EMailAdresse5;
-                    sU.tbPasswort.Text = Properties.Settings.Default.Passwort5;
+                    sU.tbPasswort.Text = Daten.Entschluesseln(Properties.Settings.Default.Passwort5);
                     sU.Show();
                     this.Close();
                 }

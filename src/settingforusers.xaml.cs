@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -52,7 +53,7 @@ namespace Valsanex
                 }
                 else {
                     try{
-                        Properties.Settings.Default.Pin = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin = int.Parse(tbPin.Text, NumberStyles.None);
                         s1 = true;
                     }catch(Exception){
                         MessageBox.Show("Bitte geben Sie Zahlen als Pin ein!", "ACHTUNG", MessageBoxButton.OK, MessageBoxImage.Exclamation);
@@ -63,7 +64,7 @@ namespace Valsanex
                 }
                 else{
                     try{
-                        Properties.Settings.Default.Passwort = tbPasswort.Text.ToString();
+                        Properties.Settings.Default.Passwort = Daten.Verschluesseln(tbPasswort.Text);
                         s2 = true;
                     }catch(Exception){
                         MessageBox.Show("ERROR_005", "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -108,6 +109,10 @@ namespace Valsanex
                         }
                     }
                 }
+                if (!(s1 && s2 && s3 && s4 && s5)){
+                    // A refused save takes back what the checks above already set in memory.
+                    Properties.Settings.Default.Reload();
+                }
                 s1 = false;s2 = false;s3 = false;s4 = false;s5 = false;
             }
             else if(lblUser.Content.ToString() == "Benutzer 2")
@@ -117,7 +122,7 @@ namespace Valsanex
                 }
                 else {
                     try{
-                        Properties.Settings.Default.Pin2 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin2 = int.Parse(tbPin.Text, NumberStyles.None);
                         s1 = true;
                     }catch(Exception){
                         MessageBox.Show("Bitte geben Sie Zahlen als Pin ein!", "ACHTUNG", MessageBoxButton.OK, MessageBoxImage.Exclamation);
@@ -128,7 +133,7 @@ namespace Valsanex
                 }
                 else{
                     try{
-                        Properties.Settings.Default.Passwort2 = tbPasswort.Text.ToString();
+                        Properties.Settings.Default.Passwort2 = Daten.Verschluesseln(tbPasswort.Text);
                         s2 = true;
                     }catch(Exception){
                         MessageBox.Show("ERROR_005", "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -173,6 +178,9 @@ namespace Valsanex
                         }
                     }
                 }
+                if (!(s1 && s2 && s3 && s4 && s5)){
+                    Properties.Settings.Default.Reload();
+                }
                 s1 = false;s2 = false;s3 = false;s4 = false;s5 = false;
             }
             else if(lblUser.Content.ToString() == "Benutzer 3")
@@ -182,7 +190,7 @@ namespace Valsanex
                 }
                 else {
                     try{
-                        Properties.Settings.Default.Pin3 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin3 = int.Parse(tbPin.Text, NumberStyles.None);
                         s1 = true;
                     }catch(Exception){
                         MessageBox.Show("Bitte geben Sie Zahlen als Pin ein!", "ACHTUNG", MessageBoxButton.OK, MessageBoxImage.Exclamation);
@@ -193,7 +201,7 @@ namespace Valsanex
                 }
                 else{
                     try{
-                        Properties.Settings.Default.Passwort3 = tbPasswort.Text.ToString();
+                        Properties.Settings.Default.Passwort3 = Daten.Verschluesseln(tbPasswort.Text);
                         s2 = true;
                     }catch(Exception){
                         MessageBox.Show("ERROR_005", "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -238,6 +246,9 @@ namespace Valsanex
                         }
                     }
                 }
+                if (!(s1 && s2 && s3 && s4 && s5)){
+                    Properties.Settings.Default.Reload();
+                }
                 s1 = false;s2 = false;s3 = false;s4 = false;s5 = false;
             }
             else if(lblUser.Content.ToString() == "Benutzer 4")
@@ -247,7 +258,7 @@ namespace Valsanex
                 }
                 else {
                     try{
-                        Properties.Settings.Default.Pin4 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin4 = int.Parse(tbPin.Text, NumberStyles.None);
                         s1 = true;
                     }catch(Exception){
                         MessageBox.Show("Bitte geben Sie Zahlen als Pin ein!", "ACHTUNG", MessageBoxButton.OK, MessageBoxImage.Exclamation);
@@ -258,7 +269,7 @@ namespace Valsanex
                 }
                 else{
                     try{
-                        Properties.Settings.Default.Passwort4 = tbPasswort.Text.ToString();
+                        Properties.Settings.Default.Passwort4 = Daten.Verschluesseln(tbPasswort.Text);
                         s2 = true;
                     }catch(Exception){
                         MessageBox.Show("ERROR_005", "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -303,6 +314,9 @@ namespace Valsanex
                         }
                     }
                 }
+                if (!(s1 && s2 && s3 && s4 && s5)){
+                    Properties.Settings.Default.Reload();
+                }
                 s1 = false;s2 = false;s3 = false;s4 = false;s5 = false;
             }
             else if(lblUser.Content.ToString() == "Benutzer 5")
@@ -312,7 +326,7 @@ namespace Valsanex
                 }
                 else {
                     try{
-                        Properties.Settings.Default.Pin5 = Convert.ToInt32(tbPin.Text);
+                        Properties.Settings.Default.Pin5 = int.Parse(tbPin.Text, NumberStyles.None);
                         s1 = true;
                     }catch(Exception){
                         MessageBox.Show("Bitte geben Sie Zahlen als Pin ein!", "ACHTUNG", MessageBoxButton.OK, MessageBoxImage.Exclamation);
@@ -323,7 +337,7 @@ namespace Valsanex
                 }
                 else{
                     try{
-                        Properties.Settings.Default.Passwort5 = tbPasswort.Text.ToString();
+                        Properties.Settings.Default.Passwort5 = Daten.Verschluesseln(tbPasswort.Text);
                         s2 = true;
                     }catch(Exception){
                         MessageBox.Show("ERROR_005", "ERROR", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -367,6 +381,9 @@ namespace Valsanex
                             }
                         }
                     }
+                }
+                if (!(s1 && s2 && s3 && s4 && s5)){
+                    Properties.Settings.Default.Reload();
                 }
                 s1 = false;s2 = false;s3 = false;s4 = false;s5 = false;
             }

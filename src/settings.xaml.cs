@@ -63,11 +63,11 @@ namespace Valsanex
             }
             else if(valuen == "password")
             {
-                if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name) { returnValue = Properties.Settings.Default.GMpw; }
-                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name2) { returnValue = Properties.Settings.Default.GMpw2; }
-                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name3) { returnValue = Properties.Settings.Default.GMpw3; }
-                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name4) { returnValue = Properties.Settings.Default.GMpw4; }
-                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name5) { returnValue = Properties.Settings.Default.GMpw5; }
+                if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name) { returnValue = Daten.Entschluesseln(Properties.Settings.Default.GMpw); }
+                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name2) { returnValue = Daten.Entschluesseln(Properties.Settings.Default.GMpw2); }
+                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name3) { returnValue = Daten.Entschluesseln(Properties.Settings.Default.GMpw3); }
+                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name4) { returnValue = Daten.Entschluesseln(Properties.Settings.Default.GMpw4); }
+                else if(Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name5) { returnValue = Daten.Entschluesseln(Properties.Settings.Default.GMpw5); }
             }
             else if (valuen == "host")
             {
