@@ -73,6 +73,7 @@ namespace Valsanex
                     smtpServer.Send(mailMessage);
                     mailMessage.Dispose();
                     mailMessage = null;
+                    smtpServer.Dispose();
                     smtpServer = null;
                     if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name)
                     {
@@ -122,7 +123,7 @@ namespace Valsanex
                     MessageBox.Show("Die Regristrierung hat geklappt.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Information);
                     GMHaupt haupt = new GMHaupt();
                     haupt.lblAdresseV.Content = "Angemeldet: " + name;
-                    this.Hide();
+                    this.Close();
                     haupt.Show();
                     
                 }
@@ -144,7 +145,7 @@ namespace Valsanex
             agb.imap = tbImapAdresse.Text.ToString();
             agb.Host = tbHostadresse.Text.ToString();
             agb.tbABG.Text = "Valsanex Mails verwendet das Framework 'OpenPop.net'. Deshalb wäre es gut, wenn Sie vor der Nutzung Ihre POP-Einstellungen nochmals überprüfen. Andernfalls könnte es sein, dass E-Mails gelöscht werden.\n\nSeien Sie sicher, dass Sie Ihre echten Daten Angeben.\nEs wird, aufgrund Datenschutzes, nicht überprüft, ob Ihre angegebenen Daten stimmen.\nIhre Daten werden nicht an Dritte weitergegeben und sind nur auf Eurem Computer gespeichert.\n\nHaftungsansprüche gegen Valsanex wegen Schäden materieller oder immaterieller Art, welche aus der Nutzung von Valsanex Mails entsteht, werden ausgeschlossen.\nDie Benutzung von Valsanex Mails beruht auf eigene Gefahr. Jegliche Haftung wird abgelehnt.";
-            this.Hide();
+            this.Close();
             agb.Show();
         }
     }

@@ -25,8 +25,7 @@ namespace Valsanex
             gMChangeInfo.pbPasswort.Password = pw;
             gMChangeInfo.tbHostadresse.Text = Host;
             gMChangeInfo.tbImapAdresse.Text = imap;
-            // The window is hidden, not closed, so this instance stays alive.
-            this.Hide();
+            this.Close();
             gMChangeInfo.Show();
         }
     }

@@ -118,6 +118,7 @@ namespace Valsanex
 
                 smail.Dispose();
                 smail = null;
+                client.Dispose();
                 client = null;
 
                 MessageBox.Show("Die E-Mail wurde versendet.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -139,7 +140,11 @@ namespace Valsanex
         {
             #region Section Leeren
             // All shown and stored mail is wiped before the fetch starts, so a failed fetch leaves
-            // the window empty.
+            // the window empty. The Last fields go first, or the TextChanged handlers would bring
+            // the old texts back.
+            LastLblInhalt = "";
+            LastLblBetreff = "";
+            LastLblVon = "";
             lblInhalt.Text = null;
             lblBetreff.Text = null;
             lblVon.Text = null;
@@ -190,16 +195,16 @@ namespace Valsanex
                 for (int i = messagecounter; i > 0; i--)
                 {
                     Message receivedmessage = pop3Client.GetMessage(i);
-                    // Returns null when a message has no plain-text part. The call on it then
-                    // throws, and the inner catch skips that message, so it gets no tree item and
-                    // its slots stay null.
-                    MessagePart plainText = receivedmessage.FindFirstPlainTextVersion();
+                    // An HTML-only message shows its HTML text. Only a message with neither part
+                    // makes the call on null throw; the inner catch skips it, so it gets no tree
+                    // item and its slots stay null.
+                    MessagePart plainText = receivedmessage.FindFirstPlainTextVersion() ?? receivedmessage.FindFirstHtmlVersion();
                     try
                     {
                         fullText.Append(plainText.GetBodyAsText());
 
                         TreeViewItem NewitemTree = new TreeViewItem();
-                        NewitemTree.Header = receivedmessage.Headers.Subject.ToString();
+                        NewitemTree.Header = receivedmessage.Headers.Subject ?? "";
                         // The tag stores the POP3 number, so the selection handler reads index tag
                         // - 1 in the lists.
                         NewitemTree.Tag = i;
@@ -209,13 +214,14 @@ namespace Valsanex
 
                         von[i-1] = receivedmessage.Headers.From.ToString();
 
-                        betreff[i-1] = receivedmessage.Headers.Subject.ToString();
+                        betreff[i-1] = receivedmessage.Headers.Subject ?? "";
                     }
                     catch (Exception)
                     {
                         continue;
                     }
                 }
+                pop3Client.Disconnect();
                 #endregion
                 #region Listen füllen.
                 // Copied in array order, so index i - 1 matches message i whatever order the loop
@@ -288,6 +294,7 @@ namespace Valsanex
                     // Sends the job to the default printer without a dialog; pd_PrintPage supplies
                     // the one and only page.
                     printDocument.Print();
+                    printDocument.Dispose();
 
                     MessageBox.Show("Erfolgreich gedruckt.", "INFORMATION", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
@@ -328,6 +335,9 @@ namespace Valsanex
             System.Drawing.SolidBrush myBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
 
             ev.Graphics.DrawString(text, printFont, myBrush, leftMargin, topMargin);
+            printFont.Dispose();
+            myBrush.Dispose();
+            FormatRight.Dispose();
         }
         private void btnWeiterleiten_Click(object sender, RoutedEventArgs e)
         {

@@ -52,7 +52,8 @@ namespace Valsanex
                     if (MessageBox.Show("Möchten Sie Ihre Änderungen wirklich verwerfen?", "ACHTUNG", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.Yes)
                     {
                         Settings Einstell = new Settings();
-                        this.Hide();
+                        Closing -= Window_Closing;
+                        this.Close();
                         Einstell.Show();
                         return;
                     }
@@ -116,17 +117,19 @@ namespace Valsanex
                             Properties.Settings.Default.Save();
                         }
 
-                        // The window is hidden rather than closed, so Window_Closing and its
-                        // change prompt do not run on this path.
+                        // The close prompt is unhooked before the window closes, so Window_Closing
+                        // does not ask again on this path.
                         Settings Einstell = new Settings();
-                        this.Hide();
+                        Closing -= Window_Closing;
+                        this.Close();
                         Einstell.Show();
                         return;
                     }
                 }
                 // Reached only when nothing has changed.
                 Settings Einstell2 = new Settings();
-                this.Hide();
+                Closing -= Window_Closing;
+                this.Close();
                 Einstell2.Show();
             }
             else if (this.btnBackToSettings.Content.ToString() == "Zurück zu Valsanex Mails")
@@ -153,7 +156,8 @@ namespace Valsanex
                         else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name5)
                             temp.tbInhalt.Text = Environment.NewLine + Environment.NewLine + Properties.Settings.Default.GMSig5;
 
-                        this.Hide();
+                        Closing -= Window_Closing;
+                        this.Close();
                         temp.Show();
                         return;
                     }
@@ -225,7 +229,8 @@ namespace Valsanex
                         else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name5)
                             temp.tbInhalt.Text = Environment.NewLine + Environment.NewLine + Properties.Settings.Default.GMSig5;
 
-                        this.Hide();
+                        Closing -= Window_Closing;
+                        this.Close();
                         temp.Show();
                         return;
                     }
@@ -245,7 +250,8 @@ namespace Valsanex
                 else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name5)
                     temp2.tbInhalt.Text = Environment.NewLine + Environment.NewLine + Properties.Settings.Default.GMSig5;
 
-                this.Hide();
+                Closing -= Window_Closing;
+                this.Close();
                 temp2.Show();
             }
         }

@@ -25,6 +25,15 @@ namespace OpenPop.Mime
             TextPart plainText = message.BodyParts.OfType<TextPart>().FirstOrDefault(part => part.IsPlain);
             return plainText == null ? null : new MessagePart(plainText);
         }
+
+        /// <summary>
+        /// The first text/html part of the mail, or null when it has none.
+        /// </summary>
+        public MessagePart FindFirstHtmlVersion()
+        {
+            TextPart htmlText = message.BodyParts.OfType<TextPart>().FirstOrDefault(part => part.IsHtml);
+            return htmlText == null ? null : new MessagePart(htmlText);
+        }
     }
 
     public class MessageHeader

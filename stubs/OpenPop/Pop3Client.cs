@@ -37,6 +37,14 @@ namespace OpenPop.Pop3
         }
 
         /// <summary>
+        /// Ends the session with QUIT and closes the connection.
+        /// </summary>
+        public void Disconnect()
+        {
+            client.Disconnect(true);
+        }
+
+        /// <summary>
         /// messageNumber counts from 1, as in POP3.
         /// </summary>
         public Message GetMessage(int messageNumber)
