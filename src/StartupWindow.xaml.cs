@@ -33,8 +33,8 @@ namespace Valsanex
             if (i == 6)
             {
                 ((DispatcherTimer)sender).Stop();
-                // A set flag leads to first-time registration (MainWindow2). Otherwise the login
-                // window (MainWindow) opens.
+                // A set flag means a profile is registered, so the login window (MainWindow2)
+                // opens. Otherwise the registration (MainWindow) opens.
                 if (Properties.Settings.Default.FirstRegristration == true)
                 {
                     MainWindow2 start = new MainWindow2();
