@@ -33,27 +33,27 @@ namespace Valsanex
                     if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name)
                     {
                         mailMessage.To.Add(new MailAddress(Properties.Settings.Default.EMailAdresse));
-                        name = Properties.Settings.Default.EMailAdresse.ToString();
+                        name = Properties.Settings.Default.EMailAdresse;
                     }
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name2)
                     {
                         mailMessage.To.Add(new MailAddress(Properties.Settings.Default.EMailAdresse2));
-                        name = Properties.Settings.Default.EMailAdresse2.ToString();
+                        name = Properties.Settings.Default.EMailAdresse2;
                     }
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name3)
                     {
                         mailMessage.To.Add(new MailAddress(Properties.Settings.Default.EMailAdresse3));
-                        name = Properties.Settings.Default.EMailAdresse3.ToString();
+                        name = Properties.Settings.Default.EMailAdresse3;
                     }
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name4)
                     {
                         mailMessage.To.Add(new MailAddress(Properties.Settings.Default.EMailAdresse4));
-                        name = Properties.Settings.Default.EMailAdresse4.ToString();
+                        name = Properties.Settings.Default.EMailAdresse4;
                     }
                     else if (Properties.Settings.Default.AktuellerUser == Properties.Settings.Default.Name5)
                     {
                         mailMessage.To.Add(new MailAddress(Properties.Settings.Default.EMailAdresse5));
-                        name = Properties.Settings.Default.EMailAdresse5.ToString();
+                        name = Properties.Settings.Default.EMailAdresse5;
                     }
 
                     mailMessage.IsBodyHtml = false;
@@ -79,8 +79,8 @@ namespace Valsanex
                     {
                         Properties.Settings.Default.GMAdresse = Properties.Settings.Default.EMailAdresse;
                         Properties.Settings.Default.GMpw = Daten.Verschluesseln(pbPasswort.Password);
-                        Properties.Settings.Default.GMimap = tbImapAdresse.Text.ToString();
-                        Properties.Settings.Default.GMHost = tbHostadresse.Text.ToString();
+                        Properties.Settings.Default.GMimap = tbImapAdresse.Text;
+                        Properties.Settings.Default.GMHost = tbHostadresse.Text;
 
                         Properties.Settings.Default.Save();
                     }
@@ -88,8 +88,8 @@ namespace Valsanex
                     {
                         Properties.Settings.Default.GMAdresse2 = Properties.Settings.Default.EMailAdresse2;
                         Properties.Settings.Default.GMpw2 = Daten.Verschluesseln(pbPasswort.Password);
-                        Properties.Settings.Default.GMimap2 = tbImapAdresse.Text.ToString();
-                        Properties.Settings.Default.GMHost2 = tbHostadresse.Text.ToString();
+                        Properties.Settings.Default.GMimap2 = tbImapAdresse.Text;
+                        Properties.Settings.Default.GMHost2 = tbHostadresse.Text;
 
                         Properties.Settings.Default.Save();
                     }
@@ -97,8 +97,8 @@ namespace Valsanex
                     {
                         Properties.Settings.Default.GMAdresse3 = Properties.Settings.Default.EMailAdresse3;
                         Properties.Settings.Default.GMpw3 = Daten.Verschluesseln(pbPasswort.Password);
-                        Properties.Settings.Default.GMimap3 = tbImapAdresse.Text.ToString();
-                        Properties.Settings.Default.GMHost3 = tbHostadresse.Text.ToString();
+                        Properties.Settings.Default.GMimap3 = tbImapAdresse.Text;
+                        Properties.Settings.Default.GMHost3 = tbHostadresse.Text;
 
                         Properties.Settings.Default.Save();
                     }
@@ -106,8 +106,8 @@ namespace Valsanex
                     {
                         Properties.Settings.Default.GMAdresse4 = Properties.Settings.Default.EMailAdresse4;
                         Properties.Settings.Default.GMpw4 = Daten.Verschluesseln(pbPasswort.Password);
-                        Properties.Settings.Default.GMimap4 = tbImapAdresse.Text.ToString();
-                        Properties.Settings.Default.GMHost4 = tbHostadresse.Text.ToString();
+                        Properties.Settings.Default.GMimap4 = tbImapAdresse.Text;
+                        Properties.Settings.Default.GMHost4 = tbHostadresse.Text;
 
                         Properties.Settings.Default.Save();
                     }
@@ -115,8 +115,8 @@ namespace Valsanex
                     {
                         Properties.Settings.Default.GMAdresse5 = Properties.Settings.Default.EMailAdresse5;
                         Properties.Settings.Default.GMpw5 = Daten.Verschluesseln(pbPasswort.Password);
-                        Properties.Settings.Default.GMimap5 = tbImapAdresse.Text.ToString();
-                        Properties.Settings.Default.GMHost5 = tbHostadresse.Text.ToString();
+                        Properties.Settings.Default.GMimap5 = tbImapAdresse.Text;
+                        Properties.Settings.Default.GMHost5 = tbHostadresse.Text;
 
                         Properties.Settings.Default.Save();
                     }
@@ -141,9 +141,9 @@ namespace Valsanex
         private void btnAGB_Click(object sender, RoutedEventArgs e)
         {
             GMagb agb = new GMagb();
-            agb.pw = pbPasswort.Password.ToString();
-            agb.imap = tbImapAdresse.Text.ToString();
-            agb.Host = tbHostadresse.Text.ToString();
+            agb.pw = pbPasswort.Password;
+            agb.imap = tbImapAdresse.Text;
+            agb.Host = tbHostadresse.Text;
             agb.tbABG.Text = "Valsanex Mails verwendet das Framework 'OpenPop.net'. Deshalb wäre es gut, wenn Sie vor der Nutzung Ihre POP-Einstellungen nochmals überprüfen. Andernfalls könnte es sein, dass E-Mails gelöscht werden.\n\nSeien Sie sicher, dass Sie Ihre echten Daten Angeben.\nEs wird, aufgrund Datenschutzes, nicht überprüft, ob Ihre angegebenen Daten stimmen.\nIhre Daten werden nicht an Dritte weitergegeben und sind nur auf Eurem Computer gespeichert.\n\nHaftungsansprüche gegen Valsanex wegen Schäden materieller oder immaterieller Art, welche aus der Nutzung von Valsanex Mails entsteht, werden ausgeschlossen.\nDie Benutzung von Valsanex Mails beruht auf eigene Gefahr. Jegliche Haftung wird abgelehnt.";
             this.Close();
             agb.Show();

@@ -577,12 +577,12 @@ namespace Valsanex
 
         private void pbPw1_PasswordChanged(object sender, RoutedEventArgs e)
         {
-            pw1 = pbPw1.Password.ToString();
+            pw1 = pbPw1.Password;
         }
 
         private void pbPw2_PasswordChanged(object sender, RoutedEventArgs e)
         {
-            pw2 = pbPw2.Password.ToString();
+            pw2 = pbPw2.Password;
         }
 
         private void tbPw1_TextChanged(object sender, TextChangedEventArgs e)

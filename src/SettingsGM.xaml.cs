@@ -293,8 +293,7 @@ namespace Valsanex
 
         private void pbPw_PasswordChanged(object sender, RoutedEventArgs e)
         {
-            // Password is already a string, so ToString() returns the same value.
-            pw = pbPw.Password.ToString();
+            pw = pbPw.Password;
 
         }
 
