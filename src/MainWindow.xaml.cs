@@ -32,7 +32,7 @@ namespace Valsanex
 
         private void tbPin_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if(tbPin.Text.Length >= 5 && tbPin.Text.Length > 4)
+            if(tbPin.Text.Length > 4)
             {
                 tbPin.Text = tbPin.Text.Remove(tbPin.Text.Length - 1);
                 tbPin.Select(tbPin.Text.Length, 4);

@@ -23,7 +23,7 @@ namespace Valsanex
         }
         private void timer_Tick(object sender, EventArgs e)
         {
-            if (player.Source != null && player.Source != null)
+            if (player.Source != null)
             {
                 if (player.NaturalDuration.HasTimeSpan && !userIsUsingSlider)
                 {
