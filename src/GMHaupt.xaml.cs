@@ -319,16 +319,9 @@ namespace Valsanex
         {
             string text = lblVon.Text + Environment.NewLine + Environment.NewLine + lblBetreff.Text + Environment.NewLine + Environment.NewLine + lblInhalt.Text;
 
-            //calculate left & top margins
-            float xPosition = ev.MarginBounds.Left;
-            float yPosition2 = ev.MarginBounds.Top;
-
             //set left and top position
             float leftMargin = 50;
             float topMargin = 50;
-
-            System.Drawing.StringFormat FormatRight = new System.Drawing.StringFormat();
-            FormatRight.FormatFlags = System.Drawing.StringFormatFlags.DirectionVertical;
 
             //Stellen des Aussehen des Fonts.
             System.Drawing.Font printFont = new System.Drawing.Font("Arial", 12);
@@ -337,7 +330,6 @@ namespace Valsanex
             ev.Graphics.DrawString(text, printFont, myBrush, leftMargin, topMargin);
             printFont.Dispose();
             myBrush.Dispose();
-            FormatRight.Dispose();
         }
         private void btnWeiterleiten_Click(object sender, RoutedEventArgs e)
         {
