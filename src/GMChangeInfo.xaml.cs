@@ -144,7 +144,7 @@ namespace Valsanex
             agb.pw = pbPasswort.Password;
             agb.imap = tbImapAdresse.Text;
             agb.Host = tbHostadresse.Text;
-            agb.tbABG.Text = "Valsanex Mails verwendet das Framework 'OpenPop.net'. Deshalb wäre es gut, wenn Sie vor der Nutzung Ihre POP-Einstellungen nochmals überprüfen. Andernfalls könnte es sein, dass E-Mails gelöscht werden.\n\nSeien Sie sicher, dass Sie Ihre echten Daten Angeben.\nEs wird, aufgrund Datenschutzes, nicht überprüft, ob Ihre angegebenen Daten stimmen.\nIhre Daten werden nicht an Dritte weitergegeben und sind nur auf Eurem Computer gespeichert.\n\nHaftungsansprüche gegen Valsanex wegen Schäden materieller oder immaterieller Art, welche aus der Nutzung von Valsanex Mails entsteht, werden ausgeschlossen.\nDie Benutzung von Valsanex Mails beruht auf eigene Gefahr. Jegliche Haftung wird abgelehnt.";
+            agb.tbAGB.Text = "Valsanex Mails verwendet das Framework 'OpenPop.net'. Deshalb wäre es gut, wenn Sie vor der Nutzung Ihre POP-Einstellungen nochmals überprüfen. Andernfalls könnte es sein, dass E-Mails gelöscht werden.\n\nSeien Sie sicher, dass Sie Ihre echten Daten Angeben.\nEs wird, aufgrund Datenschutzes, nicht überprüft, ob Ihre angegebenen Daten stimmen.\nIhre Daten werden nicht an Dritte weitergegeben und sind nur auf Eurem Computer gespeichert.\n\nHaftungsansprüche gegen Valsanex wegen Schäden materieller oder immaterieller Art, welche aus der Nutzung von Valsanex Mails entsteht, werden ausgeschlossen.\nDie Benutzung von Valsanex Mails beruht auf eigene Gefahr. Jegliche Haftung wird abgelehnt.";
             this.Close();
             agb.Show();
         }
